@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour yet; Start is empty.
+/// </summary>
+public class CGSImageAinm : MonoBehaviour {
+
+    void Start()
+    {
+    
+    }
+}

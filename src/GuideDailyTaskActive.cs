@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GuideDailyTaskActive : MonoBehaviour {
+
+	public UIAtlas m_atlas;
+	// Use this for initialization
+	void Start () {
+	}
+}
