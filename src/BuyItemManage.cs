@@ -29,12 +29,9 @@ public class BuyItemManage : MonoBehaviour {
     /// pack from it.
     /// </summary>
     private int LIBaotype = 0;
-    /// <summary>
-    /// goodsId is not stored here, so m_goodsId keeps its previous value (0 on first use) and
-    /// buyOne sells that item.
-    /// </summary>
     public void setInfo(int goodsId)
     {
+        m_goodsId = goodsId;
         GameControl.getInstance.GameStatus = GameControl.enGameStatus.pause;
 
         m_info.mainTexture = GoodsList.getInstance.m_libaoImage[7];

@@ -142,8 +142,7 @@ public class MoveGun  : MonoBehaviour {
 	public void doRight(int group ,Transform parent ,bool activeOrDis){
 		bool _isPlay = false;
 		
-		// Unlike the other entry points this one skips the setup, so twPosion and rotateGun must
-		// already be set by Start or an earlier call.
+		Start();
 		for(int i =  0 ; i < twPosion.Length ; i++){	
 			
 			if(twPosion[i].tweenGroup==group){

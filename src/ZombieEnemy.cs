@@ -40,6 +40,7 @@ public class ZombieEnemy : Enemy
 		m_enemyHealth = this.GetComponent<EnemyHealth>();
 
 		addToNavMove ();
+		init ();
 		doSitPatrol ();
 	}
 

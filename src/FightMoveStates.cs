@@ -1,0 +1,1 @@
+public enum FightMoveStates { Run, Sit, LookAroundToSit, LookAroundToRun }

@@ -1,0 +1,14 @@
+public class TSingleton<T> where T : new()
+{
+	private static T s_instance;
+
+	public static T Instance
+	{
+		get
+		{
+			if (s_instance == null)
+				s_instance = new T();
+			return s_instance;
+		}
+	}
+}
