@@ -153,11 +153,13 @@ public class JFPlayerData
 	public void RMBBuyGoods(int nIndex, string strId, string strParam1, string strParam2, int nMoney, string strName)
 	{
 		m_lastOrderId = System.Guid.NewGuid().ToString("N");
-		if (!BillingService.Pay(m_lastOrderId, nIndex, nMoney, strName))
-			return;
-		foreach (AwardStruct goods in TSingleton<GoodsManage>.Instance.m_pay[nIndex.ToString()])
-			addGoods(goods.type, goods.num);
-		if (m_rmbCallBack != null)
-			m_rmbCallBack();
+		BillingService.Pay(m_lastOrderId, nIndex, nMoney, strName, paid => {
+			if (!paid)
+				return;
+			foreach (AwardStruct goods in TSingleton<GoodsManage>.Instance.m_pay[nIndex.ToString()])
+				addGoods(goods.type, goods.num);
+			if (m_rmbCallBack != null)
+				m_rmbCallBack();
+		});
 	}
 }
