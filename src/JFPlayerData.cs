@@ -20,7 +20,6 @@ public class JFPlayerData
 	public int MapRegion
 	{
 		get { return PlayerPrefs.GetInt("MapRegion", 1); }
-		set { PlayerPrefs.SetInt("MapRegion", value); }
 	}
 
 	public int MapPrimary

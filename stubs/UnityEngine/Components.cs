@@ -102,7 +102,6 @@ namespace UnityEngine
 		public AnimatorUpdateMode updateMode;
 
 		public void SetInteger(string name, int value) { m_ints[name] = value; }
-		public int GetInteger(string name) { int v; return m_ints.TryGetValue(name, out v) ? v : 0; }
 		public void SetBool(string name, bool value) { m_bools[name] = value; }
 		public bool GetBool(string name) { bool v; return m_bools.TryGetValue(name, out v) && v; }
 		public void Play(string stateName) { m_state = new AnimatorStateInfo { m_nameHash = StringToHash(stateName) }; }
@@ -124,7 +123,6 @@ namespace UnityEngine
 	public class NavMeshAgent : Behaviour
 	{
 		public float speed = 3.5f;
-		public float stoppingDistance;
 		public int areaMask = -1;
 		public Vector3 destination { get; private set; }
 		public Vector3 velocity { get; private set; }
@@ -147,9 +145,9 @@ namespace UnityEngine
 			if (!hasPath || isStopped) return;
 			Vector3 delta = destination - transform.position;
 			float step = speed * Time.deltaTime;
-			if (delta.magnitude <= Mathf.Max(step, stoppingDistance))
+			if (delta.magnitude <= step)
 			{
-				if (delta.magnitude <= step) transform.position = destination;
+				transform.position = destination;
 				hasPath = false;
 				return;
 			}

@@ -4,11 +4,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
-using System.Text;
 
 namespace UnityEngine
 {
-	public enum LogType { Error, Assert, Warning, Log, Exception }
+	public enum LogType { Error, Log }
 
 	public static class Debug
 	{
@@ -19,7 +18,6 @@ namespace UnityEngine
 			Application.Raise(text, type);
 		}
 		public static void Log(object message) { Write(message, LogType.Log); }
-		public static void LogWarning(object message) { Write(message, LogType.Warning); }
 		public static void LogError(object message) { Write(message, LogType.Error); }
 	}
 
@@ -46,12 +44,9 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return s_values.ContainsKey(key); }
 		static T Get<T>(string key, T def) { object v; return s_values.TryGetValue(key, out v) && v is T ? (T)v : def; }
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { s_values[key] = value; }
-		public static void SetFloat(string key, float value) { s_values[key] = value; }
 		public static void SetString(string key, string value) { s_values[key] = value; }
-		public static void DeleteKey(string key) { s_values.Remove(key); }
 		public static void DeleteAll() { s_values.Clear(); }
 	}
 
@@ -74,34 +69,31 @@ namespace UnityEngine
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 
-	public enum KeyCode { None = 0, Space = 32, A = 97 }
+	public enum KeyCode { None = 0, A = 97 }
 
 	public static class Input
 	{
 		internal static readonly HashSet<KeyCode> s_nextKeys = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> s_keys = new HashSet<KeyCode>();
 		internal static bool s_button;
-		static bool s_lastButton, s_frameButton;
+		static bool s_frameButton;
 
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetKeyDown(KeyCode key) { return s_keys.Contains(key); }
 		public static bool GetMouseButton(int button) { return button == 0 && s_frameButton; }
-		public static bool GetMouseButtonDown(int button) { return GetMouseButton(button) && !s_lastButton; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && !s_frameButton && s_lastButton; }
 
 		internal static void NextFrame()
 		{
 			s_keys.Clear();
 			s_keys.UnionWith(s_nextKeys);
 			s_nextKeys.Clear();
-			s_lastButton = s_frameButton;
 			s_frameButton = s_button;
 		}
 		internal static void Clear()
 		{
 			s_nextKeys.Clear();
 			s_keys.Clear();
-			s_button = s_lastButton = s_frameButton = false;
+			s_button = s_frameButton = false;
 			mousePosition = Vector3.zero;
 		}
 	}
@@ -113,7 +105,6 @@ namespace UnityEngine
 		public string url { get; private set; }
 		public string error { get; private set; }
 		public byte[] bytes { get; private set; }
-		public bool isDone { get { return true; } }
 
 		public WWW(string url)
 		{
@@ -129,7 +120,6 @@ namespace UnityEngine
 				bytes = new byte[0];
 			}
 		}
-		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture { get { return new Texture2D(bytes) { name = Path.GetFileNameWithoutExtension(url) }; } }
 	}
 }
