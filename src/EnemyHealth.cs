@@ -18,6 +18,8 @@ public class EnemyHealth : MonoBehaviour {
 		if (Blood <= 0) {
 			m_IsDeath = true;
 			GetComponent<Animator> ().SetBool ("isdeath", true);
+			GetComponent<SWS.navMove> ().Stop ();
+			GetComponent<NavMeshAgent> ().Stop ();
 			GameDataControl.getInstance.KillNumber++;
 		}
 	}

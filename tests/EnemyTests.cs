@@ -87,14 +87,17 @@ public class EnemyTests : EngineTest
 
 	[Theory]
 	[InlineData(40, 0, 8, 1)]
-	[InlineData(100, 1, 4, 4)]
+	[InlineData(100, 1, 7, 4)]
 	public void CastBloodKillsAtZeroAndCountsTheKill(float damage, int kills, int state, float speed)
 	{
 		Scene(true, F, F * 2);
 		ZombieEnemy z = Spawn<ZombieEnemy>();
-		Host.Frame();
+		z.GetComponent<navMove>().moveToPath = true;
+		Host.Run(1.5f);
 		z.m_enemyHealth.CastBlood(damage, EnumDeath.NormalDeath, 0, false, false);
-		Host.Run(1.2f);
+		Vector3 fell = z.transform.position;
+		Host.Run(3);
+		Assert.Equal(kills == 1 ? fell : F, z.transform.position);
 		Assert.Equal(kills, GameDataControl.getInstance.KillNumber);
 		Assert.Equal(kills == 1, z.m_animator.GetBool("isdeath"));
 		Assert.Equal(state, z.m_states);
