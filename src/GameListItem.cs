@@ -66,9 +66,9 @@ public class GameListItem : MonoBehaviour {
                     
                 }
             }
-            else
-                Debug.LogError("download image [url=" + www.url + "] error!" + www.error);
         }
+        else
+            Debug.LogError("download image [url=" + www.url + "] error!" + www.error);
 
 
 
@@ -88,14 +88,18 @@ public class GameListItem : MonoBehaviour {
         }
         else
         {
-            // If the local file fails to load, the icon is downloaded from its iconUrl instead.
-            StartCoroutine(LoadImage(m_data.adverts.icon[m_Id].iconUrl));
+            // If the local file fails to load, the icon is downloaded from its iconUrl instead; with
+            // no game list there is no iconUrl, and the tile stays blank.
+            if (m_data != null)
+                StartCoroutine(LoadImage(m_data.adverts.icon[m_Id].iconUrl));
             Debug.Log("www error=" + www.error);
         }
     }
 
     public void Jump()
     {
+        if (m_data == null)
+            return;
 
         string url = m_data.adverts.icon[m_Id].jumpUrl;
         string packageName = m_data.adverts.icon[m_Id].packagename;

@@ -124,15 +124,19 @@ public class RotateGun : MonoBehaviour {
 
 	
 	/// <summary>
-	/// Calling this twice subscribes the handlers twice.
+	/// Calling this twice still leaves one copy of each handler subscribed.
 	/// </summary>
 	public void activeGun(){		
 		isActive = true;		
+		UnsubscribeEvent();
 		subscribeEvent();
 	}
 	
 	public void disableGun(){	
 		tempSpeed = 0f;		
+		// A direct move may switch the gun off before Start, so Start saves the rotation first.
+		if(m_transform == null)
+			Start();
 
 		// Puts back the rotation saved in Start.
 		m_transform.eulerAngles = oldRotate;

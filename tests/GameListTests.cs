@@ -70,6 +70,15 @@ public class GameListTests : EngineTest, System.IDisposable
 		Assert.Equal(0f, panel.m_one.transform.localPosition.x, 2);
 	}
 
+	[Fact]
+	public void TileWithNoListAndNoLocalIconStaysBlank()
+	{
+		GameListItem tile = Tile(2);
+		Host.Run(1);
+		Assert.True(tile.gameObject.activeSelf);
+		Assert.Null(tile.m_texture.mainTexture);
+	}
+
 	[Theory]
 	[InlineData(5, 370)]
 	[InlineData(14, 480)]

@@ -73,6 +73,11 @@ public class GunTests : EngineTest
 		Assert.Null(gun.transform.parent);
 		Assert.Equal(Vector3.zero, gun.transform.position);
 		Assert.Equal(0, gun.transform.eulerAngles.y, 3);
+		MoveGun early = Gun(out slot);
+		early.transform.eulerAngles = new Vector3(0, 40, 0);
+		early.doLeftDirect(1, slot, false);
+		Host.Run(1);
+		Assert.Equal(40, early.transform.eulerAngles.y, 3);
 	}
 
 	[Fact]
