@@ -176,8 +176,7 @@ public class GameOverControl : MonoBehaviour
 			// does not lose it.
 			JFPlayerData.Instance.mapSuc (allMoney,JFPlayerData.Instance.MapSucExperces ());
 
-			// This compares against the MapType member whose value is 0.
-			if(default(MapType)==JFPlayerData.Instance.getStartGameType ()){
+			if(MapType.MainMap==JFPlayerData.Instance.getStartGameType ()){
 				// The pack is shown only when there are enough silver; otherwise the purchase
 				// prompt of type 2 opens instead.
 				if(JFPlayerData.Instance.HasNotEnough_Gun){ //如果是额外枪的活动，且无法打完，弹礼包界面
