@@ -89,7 +89,7 @@ public class KillTaskGameOverControl : MonoBehaviour
             
             // Sound plays only when "audioMusic" is 0. That is also what GetInt returns when the
             // key was never saved, so sound is on by default.
-            if (UnityEngine.PlayerPrefs.GetInt("audioMusic") == 0)
+            if (PlayerPrefs.GetInt("audioMusic") == 0)
             {
                 AudioSource.PlayClipAtPoint(m_SuccessfulAudio, this.transform.position, 0.5f);
             }
@@ -148,7 +148,7 @@ public class KillTaskGameOverControl : MonoBehaviour
         {
             AdsManager.ShowKillDeadAds();
 
-            if (UnityEngine.PlayerPrefs.GetInt("audioMusic") == 0)
+            if (PlayerPrefs.GetInt("audioMusic") == 0)
             {
                 AudioSource.PlayClipAtPoint(m_FailAudio, this.transform.position, 0.5f);
             }
@@ -186,23 +186,23 @@ public class KillTaskGameOverControl : MonoBehaviour
         // The shown total is the saved total plus this run. For example, 120 saved and 15 kills
         // shows 135.
         m_hasNum.text = (JFPlayerData.Instance.getKillTaskTotal() +  GameDataControl.getInstance.KillNumber).ToString();
-        // The next goal is the first award id from 0 to 19 whose state is 0. If none is 0, nex
+        // The next goal is the first award id from 0 to 19 whose state is 0. If none is 0, next
         // stays 0 and the first award is shown.
-        int nex = 0;
+        int next = 0;
         for (int i = 0; i < 20; i++)
         {
-            int temp = JFPlayerData.Instance.getKillAwardStateById(i);
-            if (temp == 0)
+            int state = JFPlayerData.Instance.getKillAwardStateById(i);
+            if (state == 0)
             {
-                nex = i;
+                next = i;
                 break;
             }
 
         }
 
-        KillTaskAwardStruct kk = TSingleton<KillTaskAwardManage>.Instance.m_killAward[nex];
+        KillTaskAwardStruct nextAward = TSingleton<KillTaskAwardManage>.Instance.m_killAward[next];
 
-        m_nextNum.text =  kk.getLimitNum().ToString();
+        m_nextNum.text =  nextAward.getLimitNum().ToString();
 
 
         // Hide every slot first so icons for a different prize count do not stay visible.
@@ -215,41 +215,41 @@ public class KillTaskGameOverControl : MonoBehaviour
         // Slots are spread around slot 3 as the centre: 1 prize uses 3; 2 use 2 and 4; 3 use 1, 3
         // and 5; 4 use 0, 2, 4 and 6. m_goodsTex needs at least seven entries. Any other count
         // shows no icons.
-        switch (kk.getGoodsNum())
+        switch (nextAward.getGoodsNum())
         {
 
             case 1:
                 m_goodsTex[3].gameObject.SetActive(true);
                 // getMapType counts from 1, so type 1 uses goodsTexture[0].
-                m_goodsTex[3].mainTexture = goodsTexture[kk.m_award[0].getMapType() - 1];
+                m_goodsTex[3].mainTexture = goodsTexture[nextAward.m_award[0].getMapType() - 1];
                 break;
 
             case 2:
                 m_goodsTex[2].gameObject.SetActive(true);
-                m_goodsTex[2].mainTexture = goodsTexture[kk.m_award[0].getMapType() - 1];
+                m_goodsTex[2].mainTexture = goodsTexture[nextAward.m_award[0].getMapType() - 1];
                 m_goodsTex[4].gameObject.SetActive(true);
-                m_goodsTex[4].mainTexture = goodsTexture[kk.m_award[1].getMapType() - 1]; 
+                m_goodsTex[4].mainTexture = goodsTexture[nextAward.m_award[1].getMapType() - 1]; 
                 break;
 
             case 3:
                 m_goodsTex[1].gameObject.SetActive(true);
-                m_goodsTex[1].mainTexture = goodsTexture[kk.m_award[0].getMapType() - 1];
+                m_goodsTex[1].mainTexture = goodsTexture[nextAward.m_award[0].getMapType() - 1];
                 m_goodsTex[3].gameObject.SetActive(true);
-                m_goodsTex[3].mainTexture = goodsTexture[kk.m_award[1].getMapType() - 1];
+                m_goodsTex[3].mainTexture = goodsTexture[nextAward.m_award[1].getMapType() - 1];
                 m_goodsTex[5].gameObject.SetActive(true);
-                m_goodsTex[5].mainTexture = goodsTexture[kk.m_award[2].getMapType() - 1];
+                m_goodsTex[5].mainTexture = goodsTexture[nextAward.m_award[2].getMapType() - 1];
 
 
                 break;
             case 4:
                 m_goodsTex[0].gameObject.SetActive(true);
-                m_goodsTex[0].mainTexture = goodsTexture[kk.m_award[0].getMapType() - 1];
+                m_goodsTex[0].mainTexture = goodsTexture[nextAward.m_award[0].getMapType() - 1];
                 m_goodsTex[2].gameObject.SetActive(true);
-                m_goodsTex[2].mainTexture = goodsTexture[kk.m_award[1].getMapType() - 1];
+                m_goodsTex[2].mainTexture = goodsTexture[nextAward.m_award[1].getMapType() - 1];
                 m_goodsTex[4].gameObject.SetActive(true);
-                m_goodsTex[4].mainTexture = goodsTexture[kk.m_award[2].getMapType() - 1];
+                m_goodsTex[4].mainTexture = goodsTexture[nextAward.m_award[2].getMapType() - 1];
                 m_goodsTex[6].gameObject.SetActive(true);
-                m_goodsTex[6].mainTexture = goodsTexture[kk.m_award[3].getMapType() - 1];
+                m_goodsTex[6].mainTexture = goodsTexture[nextAward.m_award[3].getMapType() - 1];
 
                 break;
         }
@@ -263,120 +263,87 @@ public class KillTaskGameOverControl : MonoBehaviour
     /// </summary>
     private void initInfo()
     {
-        TweenAlpha TweenAlpha_Bg;
-        TweenScale TweenScale_Bg;
+        TweenAlpha.Begin(m_bg, 0.0f, 0.0f);
+        TweenScale.Begin(m_bg, 0.0f, m_OneVec * 1.3f);
 
-        TweenAlpha_Bg = TweenAlpha.Begin(m_bg, 0.0f, 0.0f);
-        TweenScale_Bg = TweenScale.Begin(m_bg, 0.0f, m_OneVec * 1.3f);
-
-        TweenAlpha TweenAlpha_restart_button;
-        TweenAlpha TweenAlpha_continue_button;
-
-        TweenAlpha_restart_button = TweenAlpha.Begin(m_restart_button, 0.0f, 0.0f);
-        TweenAlpha_continue_button = TweenAlpha.Begin(m_continue_button, 0.0f, 0.0f);
+        TweenAlpha.Begin(m_restart_button, 0.0f, 0.0f);
+        TweenAlpha.Begin(m_continue_button, 0.0f, 0.0f);
 
         // Base positions must be read before the offsets below move the objects, because the later
         // tweens return to them.
         m_restart_button_BasicPos = m_restart_button.transform.localPosition;
         m_continue_button_BasicPos = m_continue_button.transform.localPosition;
 
-        UITexture t = m_continue_button.GetComponent<UITexture>();
+        UITexture texture = m_continue_button.GetComponent<UITexture>();
 
         // Both buttons start half the continue button's height above their place and slide down.
-        Vector3 temp = new Vector3(0.0f, t.height * 0.5f, 0.0f);
+        Vector3 adjustPos = new Vector3(0.0f, texture.height * 0.5f, 0.0f);
 
 
 
-        m_restart_button.transform.localPosition = m_restart_button_BasicPos + temp;
-        m_continue_button.transform.localPosition = m_continue_button_BasicPos + temp;
+        m_restart_button.transform.localPosition = m_restart_button_BasicPos + adjustPos;
+        m_continue_button.transform.localPosition = m_continue_button_BasicPos + adjustPos;
 
-        TweenAlpha TweenAlpha_di;
-        TweenAlpha TweenAlpha_left;
-
-        TweenAlpha_di = TweenAlpha.Begin(m_di, 0.00f, 0.0f);
-        TweenAlpha_left = TweenAlpha.Begin(m_write_left, 0.0f, 0.0f);
+        TweenAlpha.Begin(m_di, 0.00f, 0.0f);
+        TweenAlpha.Begin(m_write_left, 0.0f, 0.0f);
 
         m_write_left_BasicPos = m_write_left.transform.localPosition;
 
-        t = m_write_left.GetComponent<UITexture>();
+        texture = m_write_left.GetComponent<UITexture>();
 
-        temp = m_ZeroVec;
+        adjustPos = m_ZeroVec;
 
         // Starts one own width to the left of its place.
-        temp.x = -t.width;
+        adjustPos.x = -texture.width;
 
-        TweenPosition TweenPosition_left;
+        TweenPosition.Begin(m_write_left, 0.0f, m_write_left_BasicPos + adjustPos);
 
-        TweenPosition_left = TweenPosition.Begin(m_write_left, 0.0f, m_write_left_BasicPos + temp);
+        TweenAlpha.Begin(m_aidai, 0.0f, 0.0f);
 
-        TweenAlpha TweenAlpha_aidai;
-
-        TweenAlpha_aidai = TweenAlpha.Begin(m_aidai, 0.0f, 0.0f);
-
-        TweenAlpha TweenAlpha_san_gang_suc_1;
-        TweenAlpha TweenAlpha_san_gang_suc_2;
-
-
-        TweenAlpha_san_gang_suc_1 = TweenAlpha.Begin(m_san_gang_suc_1, 0.0f, 0.0f);
-        TweenAlpha_san_gang_suc_2 = TweenAlpha.Begin(m_san_gang_suc_2, 0.0f, 0.0f);
+        TweenAlpha.Begin(m_san_gang_suc_1, 0.0f, 0.0f);
+        TweenAlpha.Begin(m_san_gang_suc_2, 0.0f, 0.0f);
 
         m_san_gang_suc_1_BasicPos = m_san_gang_suc_1.transform.localPosition;
         m_san_gang_suc_2_BasicPos = m_san_gang_suc_2.transform.localPosition;
 
         // Both side pieces use the width of m_san_gang_suc_1. Piece 1 starts that far to the left
         // and piece 2 that far to the right.
-        t = m_san_gang_suc_1.GetComponent<UITexture>();
+        texture = m_san_gang_suc_1.GetComponent<UITexture>();
 
-        temp = m_ZeroVec;
-        temp.x = -t.width;
-        TweenPosition TweenPosition_san_gang_suc_1;
-        TweenPosition TweenPosition_san_gang_suc_2;
+        adjustPos = m_ZeroVec;
+        adjustPos.x = -texture.width;
 
-        TweenPosition_san_gang_suc_1 = TweenPosition.Begin(m_san_gang_suc_1, 0.0f, m_san_gang_suc_1_BasicPos + temp);
+        TweenPosition.Begin(m_san_gang_suc_1, 0.0f, m_san_gang_suc_1_BasicPos + adjustPos);
 
-        temp.x = t.width;
-        TweenPosition_san_gang_suc_2 = TweenPosition.Begin(m_san_gang_suc_2, 0.0f, m_san_gang_suc_2_BasicPos + temp);
+        adjustPos.x = texture.width;
+        TweenPosition.Begin(m_san_gang_suc_2, 0.0f, m_san_gang_suc_2_BasicPos + adjustPos);
 
-        TweenAlpha TweenAlpha_tittle;
-
-        TweenAlpha_tittle = TweenAlpha.Begin(m_tittle, 0.0f, 0.0f);
+        TweenAlpha.Begin(m_tittle, 0.0f, 0.0f);
 
         m_tittle_BasicPos = m_tittle.transform.localPosition;
 
 
-        t = m_tittle.GetComponent<UITexture>();
+        texture = m_tittle.GetComponent<UITexture>();
 
-        temp = m_ZeroVec;
+        adjustPos = m_ZeroVec;
 
         // The title starts half its height above its place.
-        temp.y = t.height * 0.5f;
+        adjustPos.y = texture.height * 0.5f;
 
-        TweenPosition TweenPosition_tittle;
+        TweenPosition.Begin(m_tittle, 0.0f, m_tittle_BasicPos + adjustPos);
 
-        TweenPosition_tittle = TweenPosition.Begin(m_tittle, 0.0f, m_tittle_BasicPos + temp);
-
-        TweenAlpha TweenAlpha_starts;
-        TweenScale TweenScale_starts;
-
-        TweenAlpha_starts = TweenAlpha.Begin(m_starts, 0.0f, 0.0f);
+        TweenAlpha.Begin(m_starts, 0.0f, 0.0f);
         // The stars start at 1.5x and shrink to 1x later. The guns start at half size, turned +35
         // and -35 degrees about z.
-        TweenScale_starts = TweenScale.Begin(m_starts, 0.0f, m_OneVec * 1.5f);
+        TweenScale.Begin(m_starts, 0.0f, m_OneVec * 1.5f);
 
-        TweenAlpha TweenAlpha_left_gun;
-        TweenAlpha TweenAlpha_right_gun;
-        TweenScale TweenScale_left_gun;
-        TweenScale TweenScale_right_gun;
+        TweenAlpha.Begin(m_left_gun, 0.0f, 0.0f);
+        TweenAlpha.Begin(m_right_gun, 0.0f, 0.0f);
+        TweenScale.Begin(m_left_gun, 0.0f, m_OneVec * 0.5f);
+        TweenScale.Begin(m_right_gun, 0.0f, m_OneVec * 0.5f);
 
-        TweenAlpha_left_gun = TweenAlpha.Begin(m_left_gun, 0.0f, 0.0f);
-        TweenAlpha_right_gun = TweenAlpha.Begin(m_right_gun, 0.0f, 0.0f);
-        TweenScale_left_gun = TweenScale.Begin(m_left_gun, 0.0f, m_OneVec * 0.5f);
-        TweenScale_right_gun = TweenScale.Begin(m_right_gun, 0.0f, m_OneVec * 0.5f);
-        TweenRotation TweenRotation_left_gun;
-        TweenRotation TweenRotation_right_gun;
-
-        TweenRotation_left_gun = TweenRotation.Begin(m_left_gun, 0.0f, Quaternion.Euler(0.0F, 0.0F, 35.0f));
-        TweenRotation_right_gun = TweenRotation.Begin(m_right_gun, 0.0f, Quaternion.Euler(0.0F, 0.0F, -35.0f));
+        TweenRotation.Begin(m_left_gun, 0.0f, Quaternion.Euler(0.0F, 0.0F, 35.0f));
+        TweenRotation.Begin(m_right_gun, 0.0f, Quaternion.Euler(0.0F, 0.0F, -35.0f));
 
     }
 
@@ -398,114 +365,68 @@ public class KillTaskGameOverControl : MonoBehaviour
 
         yield return new WaitForSeconds(0.1f);
 
-        TweenAlpha TweenAlpha_Bg;
-        TweenScale TweenScale_Bg;
-
-
-        TweenAlpha_Bg = TweenAlpha.Begin(m_bg, 0.15f, 1.00f);
+        TweenAlpha.Begin(m_bg, 0.15f, 1.00f);
         // The background goes from 1.3x to 0.9x, then runAnimation_1 settles it at 1x, giving a
         // small overshoot.
-        TweenScale_Bg = TweenScale.Begin(m_bg, 0.15f, m_OneVec * 0.9f);
-
-        TweenScale_Bg.AddOnFinished(new EventDelegate.Callback(runAnimation_1));
+        TweenScale.Begin(m_bg, 0.15f, m_OneVec * 0.9f).AddOnFinished(new EventDelegate.Callback(runAnimation_1));
 
         yield return new WaitForSeconds(0.15f);
 
-        TweenAlpha TweenAlpha_restart_button;
-        TweenAlpha TweenAlpha_continue_button;
+        TweenAlpha.Begin(m_restart_button, 0.3f, 1.0f);
+        TweenAlpha.Begin(m_continue_button, 0.3f, 1.0f);
 
-        TweenAlpha_restart_button = TweenAlpha.Begin(m_restart_button, 0.3f, 1.0f);
-        TweenAlpha_continue_button = TweenAlpha.Begin(m_continue_button, 0.3f, 1.0f);
+        TweenPosition.Begin(m_restart_button, 0.3f, m_restart_button_BasicPos);
+        TweenPosition.Begin(m_continue_button, 0.3f, m_continue_button_BasicPos);
 
-        TweenPosition TweenPosition_restart_button;
-        TweenPosition TweenPosition_continue_button;
+        TweenAlpha.Begin(m_di, 0.03f, 1.0f);
+        TweenAlpha.Begin(m_write_left, 0.15f, 1.0f);
 
-        TweenPosition_restart_button = TweenPosition.Begin(m_restart_button, 0.3f, m_restart_button_BasicPos);
-        TweenPosition_continue_button = TweenPosition.Begin(m_continue_button, 0.3f, m_continue_button_BasicPos);
+        TweenPosition.Begin(m_write_left, 0.2f, m_write_left_BasicPos);
 
-        TweenAlpha TweenAlpha_di;
-        TweenAlpha TweenAlpha_left;
+        TweenAlpha.Begin(m_aidai, 0.1f, 1.0f);
 
-        TweenAlpha_di = TweenAlpha.Begin(m_di, 0.03f, 1.0f);
-        TweenAlpha_left = TweenAlpha.Begin(m_write_left, 0.15f, 1.0f);
-
-        TweenPosition TweenPosition_left;
-
-        TweenPosition_left = TweenPosition.Begin(m_write_left, 0.2f, m_write_left_BasicPos);
-
-        TweenAlpha TweenAlpha_aidai;
-
-        TweenAlpha_aidai = TweenAlpha.Begin(m_aidai, 0.1f, 1.0f);
-
-        TweenAlpha TweenAlpha_san_gang_suc_1;
-        TweenAlpha TweenAlpha_san_gang_suc_2;
-
-        TweenAlpha_san_gang_suc_1 = TweenAlpha.Begin(m_san_gang_suc_1, 0.1f, 1.00f);
-        TweenAlpha_san_gang_suc_2 = TweenAlpha.Begin(m_san_gang_suc_2, 0.1f, 1.00f);
-
-        TweenPosition TweenPosition_san_gang_suc_1;
-        TweenPosition TweenPosition_san_gang_suc_2;
+        TweenAlpha.Begin(m_san_gang_suc_1, 0.1f, 1.00f);
+        TweenAlpha.Begin(m_san_gang_suc_2, 0.1f, 1.00f);
 
         UITexture subTexture = m_san_gang_suc_1.GetComponent<UITexture>();
 
         // The side pieces overshoot past their place toward the centre by 10% of piece 1's width.
         // runAnimation_2 then returns them to their place in 0.05 s.
-        TweenPosition_san_gang_suc_1 = TweenPosition.Begin(m_san_gang_suc_1, 0.2f, m_san_gang_suc_1_BasicPos + new Vector3(subTexture.width * 0.1f, 0.0f, 0.0f));
+        TweenPosition.Begin(m_san_gang_suc_1, 0.2f, m_san_gang_suc_1_BasicPos + new Vector3(subTexture.width * 0.1f, 0.0f, 0.0f)).AddOnFinished(new EventDelegate.Callback(runAnimation_2));
 
-        TweenPosition_san_gang_suc_1.AddOnFinished(new EventDelegate.Callback(runAnimation_2));
+        TweenPosition.Begin(m_san_gang_suc_2, 0.2f, m_san_gang_suc_2_BasicPos + new Vector3(-subTexture.width * 0.1f, 0.0f, 0.0f));
 
-        TweenPosition_san_gang_suc_2 = TweenPosition.Begin(m_san_gang_suc_2, 0.2f, m_san_gang_suc_2_BasicPos + new Vector3(-subTexture.width * 0.1f, 0.0f, 0.0f));
+        TweenAlpha.Begin(m_tittle, 0.2f, 1.00f);
 
-        TweenAlpha TweenAlpha_tittle;
-
-        TweenAlpha_tittle = TweenAlpha.Begin(m_tittle, 0.2f, 1.00f);
-
-        TweenPosition TweenPosition_tittle;
-
-        TweenPosition_tittle = TweenPosition.Begin(m_tittle, 0.2f, m_tittle_BasicPos);
+        TweenPosition.Begin(m_tittle, 0.2f, m_tittle_BasicPos);
 
         yield return new WaitForSeconds(0.4f);
 
-        TweenAlpha TweenAlpha_starts;
-        TweenScale TweenScale_starts;
-
-        TweenAlpha_starts = TweenAlpha.Begin(m_starts, 0.3f, 1.0f);
-        TweenScale_starts = TweenScale.Begin(m_starts, 0.3f, m_OneVec);
-
-        TweenAlpha TweenAlpha_left_gun;
-        TweenAlpha TweenAlpha_right_gun;
-        TweenScale TweenScale_left_gun;
-        TweenScale TweenScale_right_gun;
-        TweenRotation TweenRotation_left_gun;
-        TweenRotation TweenRotation_right_gun;
+        TweenAlpha.Begin(m_starts, 0.3f, 1.0f);
+        TweenScale.Begin(m_starts, 0.3f, m_OneVec);
 
         // The guns become fully opaque at once; only their scale and rotation are animated.
-        TweenAlpha_left_gun = TweenAlpha.Begin(m_left_gun, 0.0f, 1.0f);
-        TweenAlpha_right_gun = TweenAlpha.Begin(m_right_gun, 0.0f, 1.0f);
+        TweenAlpha.Begin(m_left_gun, 0.0f, 1.0f);
+        TweenAlpha.Begin(m_right_gun, 0.0f, 1.0f);
 
-        TweenScale_left_gun = TweenScale.Begin(m_left_gun, 0.3f, m_OneVec);
-        TweenScale_right_gun = TweenScale.Begin(m_right_gun, 0.3f, m_OneVec);
+        TweenScale.Begin(m_left_gun, 0.3f, m_OneVec);
+        TweenScale.Begin(m_right_gun, 0.3f, m_OneVec);
 
         // Rotation ends at plus and minus 0.01 degrees, not exactly 0.
-        TweenRotation_left_gun = TweenRotation.Begin(m_left_gun, 0.3f, Quaternion.Euler(0.0f, 0.0f, 0.01F));
-        TweenRotation_right_gun = TweenRotation.Begin(m_right_gun, 0.3f, Quaternion.Euler(0.0f, 0.0f, -0.01F));
+        TweenRotation.Begin(m_left_gun, 0.3f, Quaternion.Euler(0.0f, 0.0f, 0.01F));
+        TweenRotation.Begin(m_right_gun, 0.3f, Quaternion.Euler(0.0f, 0.0f, -0.01F));
 
     }
 
     private void runAnimation_1()
     {
-        TweenScale TweenScale_Bg;
-        TweenScale_Bg = TweenScale.Begin(m_bg, 0.05f, m_OneVec);
+        TweenScale.Begin(m_bg, 0.05f, m_OneVec);
     }
 
     private void runAnimation_2()
     {
-
-        TweenPosition TweenPosition_san_gang_suc_1;
-        TweenPosition TweenPosition_san_gang_suc_2;
-
-        TweenPosition_san_gang_suc_1 = TweenPosition.Begin(m_san_gang_suc_1, 0.05f, m_san_gang_suc_1_BasicPos);
-        TweenPosition_san_gang_suc_2 = TweenPosition.Begin(m_san_gang_suc_2, 0.05f, m_san_gang_suc_2_BasicPos);
+        TweenPosition.Begin(m_san_gang_suc_1, 0.05f, m_san_gang_suc_1_BasicPos);
+        TweenPosition.Begin(m_san_gang_suc_2, 0.05f, m_san_gang_suc_2_BasicPos);
 
     }
 
