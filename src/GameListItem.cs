@@ -33,8 +33,6 @@ public class GameListItem : MonoBehaviour {
 			gameObject.SetActive(false);
 			return;
 		}
-		string  iconUrl 	= m_data.adverts.icon[m_Id].iconUrl;
-        string  gameName 	= m_data.adverts.icon[m_Id].gamename;
     }
 	void OnEnable()
 	{
