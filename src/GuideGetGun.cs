@@ -5,8 +5,8 @@ public class GuideGetGun : MonoBehaviour {
 	public Camera m_falseCamera, m_trueCamera;
 	public ShowGunControl m_control;
 	public GameObject m_gunShow;
-	bool old_state;
-	bool oldState;
+	bool oldGunShowActive;
+	bool oldFalseCameraActive;
 	public delegate void endFunction();
 	public endFunction m_endCallBack;
 	public void showInfo(int nGunType, int nGunNum)
@@ -14,9 +14,9 @@ public class GuideGetGun : MonoBehaviour {
 		this.gameObject.SetActive(true);
 		m_control.choseGun(nGunType, nGunNum);
 		// The prior active states are saved so back() can restore the gun view and m_falseCamera.
-		old_state = m_gunShow.activeSelf;
+		oldGunShowActive = m_gunShow.activeSelf;
 		m_gunShow.SetActive(true);
-		oldState = m_falseCamera.gameObject.activeSelf;
+		oldFalseCameraActive = m_falseCamera.gameObject.activeSelf;
 		m_falseCamera.gameObject.SetActive(false);
 		m_trueCamera.gameObject.SetActive(true);
 		// Depth 10 draws m_trueCamera above cameras of lower depth.
@@ -26,14 +26,14 @@ public class GuideGetGun : MonoBehaviour {
 	public void back()
 	{
 		// m_falseCamera comes back only if it was active before showInfo.
-		if (oldState) {
+		if (oldFalseCameraActive) {
 			m_falseCamera.gameObject.SetActive(true);		
 		}
 		// The end callback runs before the gun view and cameras are restored.
 		if (m_endCallBack != null) {
 			m_endCallBack.Invoke();
 		}
-		m_gunShow.SetActive(old_state);
+		m_gunShow.SetActive(oldGunShowActive);
 		m_trueCamera.gameObject.SetActive(false);
 		this.gameObject.SetActive(false);
 	}
